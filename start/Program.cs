@@ -80,6 +80,7 @@ public class Program
 		date.savedInfo = save = saveObject.AddComponent<savedInfo>();
 		save.dateScript = date;
 		save.winsText = Label("wins");
+		saveObject.AddComponent<saveScript>().savedInfo = save;
 
 		var audioObject = Make("audio");
 		generator.bfAudio = audio = audioObject.AddComponent<boyfriendAudio>();

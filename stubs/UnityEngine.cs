@@ -29,6 +29,7 @@ namespace UnityEngine
 			routines.Clear();
 			awoken.Clear();
 			started.Clear();
+			PlayerPrefs.Forget();
 		}
 
 		public static void Run(double seconds)

@@ -21,6 +21,7 @@ public class GameTests
 
 	static Program Game()
 	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.GetTempFileName());
 		var game = new Program();
 		Screen(game, "play", "wait 4");
 		return game;
@@ -82,6 +83,15 @@ public class GameTests
 		Assert.Contains("heart1: heartBroken", screen);
 		Assert.Contains("datesWon: Boys Captured: 1 of 2 dated", screen);
 		Assert.Contains("datesLost: Streak: 0  Hearts Broken : 1", screen);
+	}
+
+	[Fact]
+	public void TheCountsOfADateAreLoadedInTheNextGame()
+	{
+		Date(Game(), true);
+		var screen = Screen(new Program(), "wait 1");
+		Assert.Contains("datesWon: Boys Captured: 1 of 1 dated", screen);
+		Assert.Contains("wins: Save Info Wins : 1", screen);
 	}
 
 	[Fact]
