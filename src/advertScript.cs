@@ -1,11 +1,12 @@
 using System;
 using UnityEngine;
+using UnityEngine.Advertisements;
 
 [Serializable]
 public class advertScript : MonoBehaviour
 {
 	/// <summary>
-	/// The methods below have empty bodies, so these fields are never used.
+	/// Only Advertise has a body, and it shows an advert without these fields.
 	/// </summary>
 	public dateABoyfriend dateScript;
 	public MonoBehaviour ad;
@@ -21,6 +22,7 @@ public class advertScript : MonoBehaviour
 	
 	public virtual void Advertise()
 	{
+		Advertisement.Show();
 	}
 	
 	public virtual void UnAdvertise()

@@ -314,7 +314,7 @@ yield return new WaitForSeconds(2);
 
 
 // SendMessage looks for the receiver on this same GameObject.
-gameObject.SendMessage("Advertise2");
+gameObject.SendMessage("Advertise");
 advertNumber = 0;
 }
 

@@ -47,6 +47,8 @@ public class Program
 		var dateObject = Make("dating");
 		date = dateObject.AddComponent<dateABoyfriend>();
 		date.anim = dateObject.AddComponent<Animator>();
+		date.advert = dateObject.AddComponent<advertScript>();
+		date.advert.dateScript = date;
 		date.boyFriendGen = generator;
 		date.buildButton = generator.buildButton;
 		date.businessCard = generator.businessCard;

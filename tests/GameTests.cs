@@ -95,6 +95,17 @@ public class GameTests
 	}
 
 	[Fact]
+	public void AnAdvertFollowsTheThirdDateAndNotBefore()
+	{
+		var game = Game();
+		Assert.DoesNotContain("Advert shown", Date(game, true) + Date(game, false));
+		var screen = Date(game, true);
+		int advert = screen.IndexOf("Advert shown");
+		Assert.InRange(screen.IndexOf("adReactionSound: "), 0, advert);
+		Assert.Contains("build: [button]", screen.Substring(advert));
+	}
+
+	[Fact]
 	public void TheButtonsRunTheMixerAndTheGameSwitchesTheClips()
 	{
 		var game = new Program();
