@@ -34,13 +34,13 @@ public class boyfriendAudio : MonoBehaviour
 	{
 		bool ad = true;
 		voAudioSource.volume = voAudioLevel;
-		// currentVoClip is a float used as an index and truncated, so it must stay within voClips.
-		voAudioSource.clip = voClips[(int)currentVoClip];
 		musicAudioSource.volume = musicAudioLevel;
 		if (hiccup == ad && !hiccuping) {
 			hiccuping = true;
 			StartCoroutine_Auto(Hiccup());
 		}
+		// currentVoClip is a float used as an index and truncated, so it must stay within voClips.
+		voAudioSource.clip = voClips[(int)currentVoClip];
 		// A clip plays only when the index changes, so asking for the same clip twice does not
 		// replay it.
 		if (currentVoClip != previousVoClip) {

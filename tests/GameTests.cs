@@ -115,5 +115,6 @@ public class GameTests
 		Assert.Contains("LowPass 22000", Screen(game, "unpause"));
 		Assert.Contains("music: music2", Screen(game, "music 1", "wait 1"));
 		Assert.Contains("voice: voice3", Screen(game, "voice 2", "wait 1"));
+		Assert.Contains("voice: voice6", Screen(game, "hiccup on", "wait 1"));
 	}
 }
