@@ -160,7 +160,7 @@ public class Program
 		Engine.Run(1);
 	}
 
-	public void Print()
+	void Print()
 	{
 		Console.WriteLine($"-- {Engine.time / 1000.0:0.00} s --");
 		foreach (var shown in Engine.objects.Where(o => o.activeInHierarchy))

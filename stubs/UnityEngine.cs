@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const long step = 20;
+		const long step = 20;
 		public static long time;
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Routine> routines = new List<Routine>();
