@@ -207,8 +207,8 @@ public virtual IEnumerator  Phase1 (int answer ){
 		}
 	// Setting the phase to 0 hides every phase panel during the pause, so a second answer cannot
 	// be given before the next phase opens.
-	yield return new WaitForSeconds(.1f);
 	phaseNumber = 0;
+	yield return new WaitForSeconds(.1f);
 	yield return new WaitForSeconds(timeBetweenPhases);
 	phaseNumber = 2;
 	}
@@ -232,8 +232,8 @@ public virtual IEnumerator  Phase2 (int answer ){
 		
 		compatibilityImages[1].sprite = heartBroken;
 		}
-	yield return new WaitForSeconds(.1f);
 	phaseNumber = 0;
+	yield return new WaitForSeconds(.1f);
 	yield return new WaitForSeconds(timeBetweenPhases);
 	phaseNumber = 3;
 
@@ -260,8 +260,8 @@ public virtual IEnumerator  Phase3 (int answer ){
 		
 		compatibilityImages[2].sprite = heartBroken;
 		}
-	yield return new WaitForSeconds(.1f);
 	phaseNumber = 0 ;
+	yield return new WaitForSeconds(.1f);
 	
 	// The date result is judged only after the third answer has been scored.
 	StartCoroutine(EndDate());

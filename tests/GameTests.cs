@@ -28,13 +28,25 @@ public class GameTests
 	}
 
 	// Answers each phase right or wrong for the piece it asks about, clicking the first answer a second time in
-	// the pause before the next phase, and plays on until the build controls are back.
+	// the pause before the next phase and double-tapping the last, and plays on until the build controls are back.
 	static string Date(Program game, bool right)
 	{
 		Screen(game, "build", "wait 2", "build", "build", "build", "date", "wait 1");
 		string Answer(bodypart part) => "answer" + Enumerable.Range(1, 3).First(answer => part.questionAnswer.Contains(answer) == right);
 		var generator = game.generator;
-		return Screen(game, Answer(generator.legs1Script), Answer(generator.legs1Script), "wait 1", Answer(generator.torso1Script), "wait 1", Answer(generator.head1Script), "wait 8", "wait 3");
+		var screen = Screen(game, Answer(generator.legs1Script), Answer(generator.legs1Script), "wait 1", Answer(generator.torso1Script), "wait 1");
+		DoubleTap(Answer(generator.head1Script));
+		return screen + Screen(game, "wait 1", "wait 8", "wait 3");
+	}
+
+	// Taps the button while it is on screen, twice within a tenth of a second.
+	static void DoubleTap(string name)
+	{
+		for (int tap = 0; tap < 2; tap++) {
+			foreach (var shown in Engine.objects.Where(o => o.name == name && o.activeInHierarchy).ToList())
+				((buttonScript)shown.GetComponent(typeof(buttonScript))).Button();
+			Engine.Run(0.04);
+		}
 	}
 
 	[Fact]
