@@ -84,7 +84,7 @@ public class BoyFriendGenerator : MonoBehaviour
 		// Generate sets it again to loop.
 		if (generatingVisuals) {
 			generatingVisuals = false;
-			StartCoroutine_Auto(Generate());
+			StartCoroutine(Generate());
 		}
 		anim.SetBool("Generating", generationStarted);
 		if (!generationStarted) anim.SetBool("Start", false);
@@ -197,7 +197,7 @@ public class BoyFriendGenerator : MonoBehaviour
 	public virtual void StartMenuOff()
 	{
 		startMenuOn = false;
-		StartCoroutine_Auto(StartMenuOffProxy());
+		StartCoroutine(StartMenuOffProxy());
 	}
 	
 	public virtual IEnumerator StartMenuOffProxy()

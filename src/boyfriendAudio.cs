@@ -27,7 +27,7 @@ public class boyfriendAudio : MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		StartCoroutine_Auto(SwitchMusic());
+		StartCoroutine(SwitchMusic());
 	}
 	
 	public virtual void Update()
@@ -37,7 +37,7 @@ public class boyfriendAudio : MonoBehaviour
 		musicAudioSource.volume = musicAudioLevel;
 		if (hiccup == ad && !hiccuping) {
 			hiccuping = true;
-			StartCoroutine_Auto(Hiccup());
+			StartCoroutine(Hiccup());
 		}
 		// currentVoClip is a float used as an index and truncated, so it must stay within voClips.
 		voAudioSource.clip = voClips[(int)currentVoClip];
@@ -50,7 +50,7 @@ public class boyfriendAudio : MonoBehaviour
 		// nextMusicClip is compared to the int index and truncated when stored; SwitchMusic reads
 		// the index after 0.1 s, by which point it is already updated.
 		if (nextMusicClip != currentMusicClip) {
-			StartCoroutine_Auto(SwitchMusic());
+			StartCoroutine(SwitchMusic());
 			currentMusicClip = (int)nextMusicClip;
 		}
 	}

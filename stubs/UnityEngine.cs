@@ -116,8 +116,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Component
 	{
 		public void StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
-
-		public void StartCoroutine_Auto(IEnumerator routine) => Engine.StartRoutine(this, routine);
 	}
 
 	public class GameObject : Object
