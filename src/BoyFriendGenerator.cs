@@ -56,16 +56,16 @@ public class BoyFriendGenerator : MonoBehaviour
 	public virtual void Awake()
 	{
 		// Cached here so the script is ready before the first Update, which reads it every frame.
-		torso1Script = ((bodypart)torso1.GetComponent(typeof(bodypart)));
+		torso1Script = torso1.GetComponent<bodypart>();
 		StartMenuOn();
 	}
 	
 	public virtual void Update()
 	{
 		bool ad = true;
-		legs1Script = ((bodypart)legs1.GetComponent(typeof(bodypart)));
-		torso1Script = ((bodypart)torso1.GetComponent(typeof(bodypart)));
-		head1Script = ((bodypart)head1.GetComponent(typeof(bodypart)));
+		legs1Script = legs1.GetComponent<bodypart>();
+		torso1Script = torso1.GetComponent<bodypart>();
+		head1Script = head1.GetComponent<bodypart>();
 		torsoConnectorPos = torso1Script.connectorPos;
 		if (legs1 != null) legsConnectorPos = legs1Script.connectorPos;
 		// While the start menu is up the build button and card are hidden every frame, overriding
@@ -101,7 +101,7 @@ public class BoyFriendGenerator : MonoBehaviour
 		// Pieces are built bottom-up so each can sit on the connector of the piece below it.
 		if (generatingLeg == ad) {
 			Destroy(legs1);
-			legsPrefab = (GameObject)Instantiate(legs[UnityEngine.Random.Range(0, legs.Length)], floorPos, Quaternion.identity);
+			legsPrefab = Instantiate(legs[UnityEngine.Random.Range(0, legs.Length)], floorPos, Quaternion.identity);
 			legs1 = legsPrefab;
 		}
 		yield return new WaitForSeconds(0.035f);
@@ -109,14 +109,14 @@ public class BoyFriendGenerator : MonoBehaviour
 			Destroy(torso1);
 			// legsConnectorPos is the value Update read before this frame, so a torso spawned just
 			// after new legs may use the old legs' connector.
-			torsoPrefab = (GameObject)Instantiate(torsos[UnityEngine.Random.Range(0, torsos.Length)], legsConnectorPos, Quaternion.identity);
+			torsoPrefab = Instantiate(torsos[UnityEngine.Random.Range(0, torsos.Length)], legsConnectorPos, Quaternion.identity);
 			torso1 = torsoPrefab;
 		}
 		else torso1.transform.position = legsConnectorPos;
 		yield return new WaitForSeconds(0.035f);
 		if (generatingHead == ad) {
 			Destroy(head1);
-			headPrefab = (GameObject)Instantiate(heads[UnityEngine.Random.Range(0, heads.Length)], torsoConnectorPos, Quaternion.identity);
+			headPrefab = Instantiate(heads[UnityEngine.Random.Range(0, heads.Length)], torsoConnectorPos, Quaternion.identity);
 			head1 = headPrefab;
 		}
 		else head1.transform.position = torsoConnectorPos;

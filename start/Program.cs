@@ -130,9 +130,9 @@ public class Program
 		return piece;
 	}).ToArray();
 
-	static GameObject Place(GameObject prefab, Vector3 position) => (GameObject)UnityEngine.Object.Instantiate(prefab, position, Quaternion.identity);
+	static GameObject Place(GameObject prefab, Vector3 position) => UnityEngine.Object.Instantiate(prefab, position, Quaternion.identity);
 
-	static Vector3 Top(GameObject piece) => ((bodypart)piece.GetComponent(typeof(bodypart))).connector.position;
+	static Vector3 Top(GameObject piece) => piece.GetComponent<bodypart>().connector.position;
 
 	// A click needs its button on screen and is followed by 1 s of frames; voice, music and hiccup set what
 	// the game's animations would.
@@ -150,7 +150,7 @@ public class Program
 
 	void Click(string name)
 	{
-		var button = Engine.objects.Where(o => o.name == name && o.activeInHierarchy).Select(o => o.GetComponent(typeof(buttonScript))).OfType<buttonScript>().FirstOrDefault();
+		var button = Engine.objects.Where(o => o.name == name && o.activeInHierarchy).Select(o => o.GetComponent<buttonScript>()).FirstOrDefault(script => script != null);
 		if (button == null) {
 			Console.WriteLine(name + " is not on screen");
 			return;

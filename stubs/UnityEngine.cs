@@ -86,10 +86,10 @@ namespace UnityEngine
 
 		// Copies the object with its children and scripts; the copy's references to the original's own
 		// objects and scripts point at the copy's.
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
 			var copies = new Dictionary<object, object>();
-			var copy = ((GameObject)original).Copy(null, copies);
+			var copy = original.Copy(null, copies);
 			foreach (var component in copies.Values.OfType<Component>())
 				foreach (var field in component.GetType().GetFields())
 					if (field.GetValue(component) is object value && copies.TryGetValue(value, out var own)) field.SetValue(component, own);
@@ -136,7 +136,7 @@ namespace UnityEngine
 
 		public void SetActive(bool value) => activeSelf = value;
 
-		public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
+		public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
 		public T AddComponent<T>() where T : Component, new()
 		{

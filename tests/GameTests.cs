@@ -44,7 +44,7 @@ public class GameTests
 	{
 		for (int tap = 0; tap < 2; tap++) {
 			foreach (var shown in Engine.objects.Where(o => o.name == name && o.activeInHierarchy).ToList())
-				((buttonScript)shown.GetComponent(typeof(buttonScript))).Button();
+				shown.GetComponent<buttonScript>().Button();
 			Engine.Run(0.04);
 		}
 	}
