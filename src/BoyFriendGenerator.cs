@@ -34,7 +34,7 @@ public class BoyFriendGenerator : MonoBehaviour
 	[HideInInspector]
 	public bool generationStarted;
 	[HideInInspector]
-	public Vector3 floorPos = new Vector3(0, -4.81f, (0));
+	public Vector3 floorPos = new Vector3(0, -4.81f, 0);
 	[HideInInspector]
 	public Vector3 legsConnectorPos = Vector3.zero;
 	[HideInInspector]
@@ -75,10 +75,10 @@ public class BoyFriendGenerator : MonoBehaviour
 			businessCard.SetActive(false);
 		}
 		// The name takes one word from each piece in head, torso, legs order, e.g. "Al Bo Cy".
-		bfName = string.Empty + head1Script.partName + " " + torso1Script.partName + " " + legs1Script.partName;
+		bfName = head1Script.partName + " " + torso1Script.partName + " " + legs1Script.partName;
 		bfNameSlot.text = bfName;
 		// The job uses the torso, then the legs, then the head title in the parenthesis.
-		bfJobTitle = string.Empty + torso1Script.jobTitle + " at " + legs1Script.jobTitle + " (Part-time " + head1Script.jobTitle + ")";
+		bfJobTitle = torso1Script.jobTitle + " at " + legs1Script.jobTitle + " (Part-time " + head1Script.jobTitle + ")";
 		bfJobTitleSlot.text = bfJobTitle;
 		// The flag is cleared before the coroutine starts, so only one Generate runs per request;
 		// Generate sets it again to loop.

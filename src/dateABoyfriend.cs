@@ -136,13 +136,13 @@ dateLostText.text =  datesGoneOn + " dates so far! Don't maybe give up.";
 ComboCountText.text = "x" + datesWonInARow ;
 
 // The status label is picked by win count, so dateStatusList needs at least datesWon + 1 entries.
-dateStatus.text = "Status: " +dateStatusList[(datesWon)] ;
+dateStatus.text = "Status: " +dateStatusList[datesWon] ;
 
 
 
 // Progress grows one step per win out of 159, e.g. 0 wins gives 1/159 ≈ 0.006 and 158 wins gives a
 // full bar; Unity clamps fillAmount to the 0..1 range.
-statusFloat = ((datesWon +1) / 159f);
+statusFloat = (datesWon +1) / 159f;
 statusProgressBar.fillAmount = statusFloat;
 }
 
@@ -188,13 +188,11 @@ public virtual void  CancelDate (float money ){
 
 // Phase 1	
 public virtual IEnumerator  Phase1 (int answer ){
-	bool succeed = false ;
 	
 	
 	// The answer passes if it matches any of the part's first three accepted answers, so
 	// questionAnswer needs at least three entries.
 	if(answer == legs1Script .questionAnswer[0]  || answer == legs1Script .questionAnswer[1]  || answer == legs1Script .questionAnswer[2] ){
-		succeed = true ;
 		datePoints ++;
 		Success();
 		
@@ -216,11 +214,9 @@ public virtual IEnumerator  Phase1 (int answer ){
 
 // Phase 2	
 public virtual IEnumerator  Phase2 (int answer ){
-	bool succeed = false ;
 	
 	
 	if(answer == torso1Script .questionAnswer[0]  || answer == torso1Script .questionAnswer[1]  || answer == torso1Script .questionAnswer[2] ){
-		succeed = true ;
 		datePoints ++;
 		Success();
 		
@@ -245,11 +241,9 @@ public virtual IEnumerator  Phase2 (int answer ){
 
 // Phase 3	
 public virtual IEnumerator  Phase3 (int answer ){
-	bool succeed = false ;
 
 
 	if(answer == head1Script .questionAnswer[0]  || answer == head1Script .questionAnswer[1]  || answer == head1Script .questionAnswer[2] ){
-		succeed = true ;
 		datePoints ++;
 		Success();
 		
